@@ -43,6 +43,11 @@ public class FlagChooser : MonoBehaviour
 		flag_text.text = flag_name[p_flage_no];
 	}
 
+	public virtual void resetflage()
+	{
+		Start();
+	}
+
 	public virtual void OnMouseEnter()
 	{
 		btn_sound();
@@ -112,4 +117,15 @@ public class FlagChooser : MonoBehaviour
 	public virtual void Main()
 	{
 	}
+}
+
+public enum Teams
+{
+	Player
+}
+
+public enum btn_Status
+{
+	Next,
+	Back
 }

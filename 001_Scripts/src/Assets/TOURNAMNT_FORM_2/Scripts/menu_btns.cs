@@ -224,3 +224,19 @@ public class mainmenu : MonoBehaviour
 	{
 	}
 }
+
+public enum btns
+{
+	Play,
+	QuickPlay,
+	Tournament,
+	NewTournament,
+	Setting,
+	MoreGames,
+	HelpGame,
+	MoreApps,
+	Rateus,
+	Credit,
+	Exit,
+	Back
+}

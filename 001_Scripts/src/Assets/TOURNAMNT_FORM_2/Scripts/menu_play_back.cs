@@ -54,7 +54,7 @@ public class menu_play_back : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Escape))
 		{
-			menubtns.is_child_window_show = false;
+			mainmenu.is_child_window_show = false;
 			Setting_window.active = false;
 		}
 	}
@@ -132,4 +132,12 @@ public class menu_play_back : MonoBehaviour
 	public virtual void Main()
 	{
 	}
+}
+
+public enum Btns
+{
+	Play,
+	Adsfree,
+	Setting_back,
+	Back
 }

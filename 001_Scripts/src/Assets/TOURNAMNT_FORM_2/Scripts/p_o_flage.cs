@@ -342,3 +342,29 @@ public class TeamSelectScreen : MonoBehaviour
 	{
 	}
 }
+
+public enum click_statess
+{
+	p_up,
+	p_down,
+	op_up,
+	op_down
+}
+
+public enum click_statess_player
+{
+	Default,
+	up,
+	down,
+	up_d,
+	down_d
+}
+
+public enum click_statess_oppont
+{
+	Default,
+	up,
+	down,
+	up_d,
+	down_d
+}

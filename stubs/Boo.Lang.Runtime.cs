@@ -1,0 +1,11 @@
+// Stand-in for Boo's runtime (Boo.Lang.dll), which NuGet does not serve: only the string joining that the scripts call.
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		public static string op_Addition(object lhs, object rhs)
+		{
+			return string.Concat(lhs, rhs);
+		}
+	}
+}
