@@ -214,11 +214,13 @@ public class GameTests
 	{
 		Play("0", true);
 		game.Command("click helpgame");
-		game.Back();
+		game.Command("back");
 		Assert.False(Shows("help_window"));
 		game.Command("click setting");
+		Assert.True(Shows("setting_window"));
 		game.Back();
 		Assert.False(Shows("setting_window"));
+		Assert.False(Application.quit);
 		game.Load("selectyourteam");
 		game.Back();
 		Assert.False(Application.quit);
