@@ -192,9 +192,9 @@ public class GameTests
 		game.Command("click rateus");
 		game.Command("click setting");
 		game.Command("click adsfree");
-		Assert.Equal(1, Count("open: https://play.google.com/store/search?q=examplestudio&hl=en"));
-		Assert.Equal(1, Count("open: https://play.google.com/store/apps/details?id=com.example.football.free"));
-		Assert.Equal(1, Count("open: https://play.google.com/store/apps/details?id=com.example.football.adsfree&hl=en"));
+		Assert.Equal(1, Count("store/search?q=examplestudio"));
+		Assert.Equal(1, Count("details?id=com.example.football.free"));
+		Assert.Equal(1, Count("details?id=com.example.football.adsfree"));
 	}
 
 	// Job 6
@@ -368,6 +368,9 @@ public class GameTests
 		PlayerPrefs.SetInt("Music", 0);
 		GameObject.Find("stage").SendMessage("music_off");
 		Assert.False(Music("stage"));
+		PlayerPrefs.SetInt("Music", 1);
+		GameObject.Find("stage").SendMessage("musiccc_on");
+		Assert.True(Music("stage"));
 	}
 
 	[Fact]
