@@ -282,7 +282,7 @@ namespace UnityEngine
 	// A clip plays for a set stretch of game time.
 	public class Animation : Component
 	{
-		public static float clipLength = 0.3f;
+		const float clipLength = 0.3f;
 
 		string clip;
 
