@@ -247,8 +247,8 @@ public class Example
 		}
 		PlayBack(Btns.Setting_back, settingWindow);
 		PlayBack(Btns.Adsfree, settingWindow);
-		Button<deactivatte>("help_close", helpWindow).gameobject = helpWindow;
-		Button<deactivatte>("credit_close", creditWindow).gameobject = creditWindow;
+		Button<deactivate_game>("help_close", helpWindow).gameobject = helpWindow;
+		Button<deactivate_game>("credit_close", creditWindow).gameobject = creditWindow;
 		Obj("ads_startaps").AddComponent<Startaps>();
 		Obj("airpush").AddComponent<Airpush>();
 		Script<MusicController>("music", null);
@@ -323,7 +323,7 @@ public class Example
 		screen.Player = Obj("player");
 		screen.Oponenet = Obj("opponent");
 		GameObject window = Obj("window");
-		Button<deactivatte1>("close", window).gameobject = window;
+		Button<deactivate>("close", window).gameobject = window;
 	}
 
 	void Menu(btns type, GameObject parent)

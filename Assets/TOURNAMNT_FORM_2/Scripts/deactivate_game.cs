@@ -1,12 +1,12 @@
 using UnityEngine;
 
 [System.Serializable]
-public class deactivatte : MonoBehaviour
+public class deactivate_game : MonoBehaviour
 {
 
 	public GameObject gameobject;
 	
-	public deactivatte()
+	public deactivate_game()
 	{
 	}
 

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 [System.Serializable]
-public class deactivatte1 : MonoBehaviour
+public class deactivate : MonoBehaviour
 {
 
 	public GameObject gameobject;
 	
-	public deactivatte1()
+	public deactivate()
 	{
 	}
 
