@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -103,7 +102,7 @@ public class FlagChooser : MonoBehaviour
 		flag_GUI.texture = flag_texture[p_flage_no];
 		Goalkeeper.renderer.material.mainTexture = uniform_Texture[p_flage_no];
 		flag_text.text = flag_name[p_flage_no];
-		Debug.Log(RuntimeServices.op_Addition(" = ", p_flage_no));
+		Debug.Log(" = " + p_flage_no);
 	}
 
 	public virtual void btn_sound()

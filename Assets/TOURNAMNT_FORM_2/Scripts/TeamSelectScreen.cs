@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -206,7 +205,7 @@ public class TeamSelectScreen : MonoBehaviour
 				PlayerPrefs.SetInt("playerteam", p_flage_no);
 				GameObject.Find("flag").SendMessage("resetflage");
 				GameObject.Find("selectionmenu/player").animation.Play("player_out");
-				Debug.Log(RuntimeServices.op_Addition(" = ", p_flage_no));
+				Debug.Log(" = " + p_flage_no);
 			}
 			break;
 		}
@@ -245,7 +244,7 @@ public class TeamSelectScreen : MonoBehaviour
 				PlayerPrefs.SetInt("playerteam", p_flage_no);
 				GameObject.Find("flag").SendMessage("resetflage");
 				GameObject.Find("selectionmenu/player").animation.Play("player_outdown");
-				Debug.Log(RuntimeServices.op_Addition(" = ", p_flage_no));
+				Debug.Log(" = " + p_flage_no);
 			}
 			break;
 		}

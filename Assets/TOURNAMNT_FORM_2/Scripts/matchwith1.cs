@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -56,7 +55,7 @@ public class matchwith1 : MonoBehaviour
 		group2 = PlayerPrefs.GetInt("oponent__group2");
 		group3 = PlayerPrefs.GetInt("oponent__semifinal");
 		group4 = PlayerPrefs.GetInt("oponent__final");
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("oponeent  = ", group1), group2), group3), group4));
+		Debug.Log("oponeent  = " + group1 + group2 + group3 + group4);
 		playerflages_guitexture[0].texture = flages_texture2d[p_flage_no];
 		playerflages_guitexture[1].texture = flages_texture2d[p_flage_no];
 		playerflages_guitexture[2].texture = flages_texture2d[p_flage_no];
@@ -79,20 +78,20 @@ public class matchwith1 : MonoBehaviour
 		winner_team_name[3] = teams_name[group4];
 		int count = default(int);
 		count = PlayerPrefs.GetInt("status_tounament");
-		Debug.Log(RuntimeServices.op_Addition("status_tounament = ", count));
+		Debug.Log("status_tounament = " + count);
 		int index = 0;
 		frame[count - 1].active = true;
 		index = 0;
 		for (; index < count; index++)
 		{
 			checkBox[index].active = true;
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("player_win", index)) == 1)
+			if (PlayerPrefs.GetInt("player_win" + index) == 1)
 			{
-				Status_winer[index].text = RuntimeServices.op_Addition(teams_name[p_flage_no], " Win");
+				Status_winer[index].text = teams_name[p_flage_no] + " Win";
 			}
-			else if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("player_win", index)) == 2)
+			else if (PlayerPrefs.GetInt("player_win" + index) == 2)
 			{
-				Status_winer[index].text = RuntimeServices.op_Addition(winner_team_name[index], " Win");
+				Status_winer[index].text = winner_team_name[index] + " Win";
 			}
 			else
 			{
