@@ -120,7 +120,7 @@ namespace UnityEngine
 					IEnumerator routine = method.Invoke(script, null) as IEnumerator;
 					if (routine != null)
 					{
-						script.StartCoroutine_Auto(routine);
+						script.StartCoroutine(routine);
 					}
 				}
 			}
@@ -162,7 +162,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<float, IEnumerator>> coroutines = new List<KeyValuePair<float, IEnumerator>>();
 
 		// Runs the routine up to its first yield; a WaitForSeconds holds it for that much game time.
-		public void StartCoroutine_Auto(IEnumerator routine)
+		public void StartCoroutine(IEnumerator routine)
 		{
 			Step(routine);
 		}

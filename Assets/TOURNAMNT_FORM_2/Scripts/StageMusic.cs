@@ -10,7 +10,7 @@ public class StageMusic : MonoBehaviour
 	public virtual void Start()
 	{
 		audio.Stop();
-		StartCoroutine_Auto(music_on());
+		StartCoroutine(music_on());
 	}
 
 	public virtual IEnumerator music_on()

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [System.Serializable]
@@ -54,7 +53,6 @@ public class TeamSelectScreen : MonoBehaviour
 	public virtual void Start()
 	{
 		swipe_sound();
-		p_flage_no = 0;
 		p_flage_no = PlayerPrefs.GetInt("playerteam");
 		op_flage_no = PlayerPrefs.GetInt("oppentsteam");
 		playerflages_guitexture.texture = flages_texture2d[p_flage_no];
@@ -329,12 +327,7 @@ public class TeamSelectScreen : MonoBehaviour
 
 	public virtual bool IsMobile()
 	{
-		bool isMobile = Application.platform == RuntimePlatform.IPhonePlayer;
-		if (!isMobile)
-		{
-			isMobile = Application.platform == RuntimePlatform.Android;
-		}
-		return isMobile;
+		return Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android;
 	}
 
 	public virtual void Main()

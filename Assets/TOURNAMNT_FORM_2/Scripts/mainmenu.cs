@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -49,10 +48,8 @@ public class mainmenu : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Touch[] touches = Input.touches;
-			for (int i = 0; i < touches.Length; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				Touch touch = touches[i];
 				if (touch.phase == TouchPhase.Began && btn_gui.HitTest(touch.position))
 				{
 					btn_gui.texture = btn_slctr_txture;
@@ -206,12 +203,7 @@ public class mainmenu : MonoBehaviour
 
 	public virtual bool IsMobile()
 	{
-		bool isMobile = Application.platform == RuntimePlatform.IPhonePlayer;
-		if (!isMobile)
-		{
-			isMobile = Application.platform == RuntimePlatform.Android;
-		}
-		return isMobile;
+		return Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android;
 	}
 
 	public virtual IEnumerator reset()

@@ -44,10 +44,9 @@ public class matchwith1 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int i = PlayerPrefs.GetInt("team_selected");
 		if (PlayerPrefs.GetInt("team_selected") == 0)
 		{
-			this.matchwith();
+			matchwith();
 		}
 		PlayerPrefs.SetInt("playerteam", PlayerPrefs.GetInt("player_tournament"));
 		p_flage_no = PlayerPrefs.GetInt("player_tournament");
@@ -76,13 +75,10 @@ public class matchwith1 : MonoBehaviour
 		winner_team_name[1] = teams_name[group2];
 		winner_team_name[2] = teams_name[group3];
 		winner_team_name[3] = teams_name[group4];
-		int count = default(int);
-		count = PlayerPrefs.GetInt("status_tounament");
+		int count = PlayerPrefs.GetInt("status_tounament");
 		Debug.Log("status_tounament = " + count);
-		int index = 0;
 		frame[count - 1].active = true;
-		index = 0;
-		for (; index < count; index++)
+		for (int index = 0; index < count; index++)
 		{
 			checkBox[index].active = true;
 			if (PlayerPrefs.GetInt("player_win" + index) == 1)
@@ -99,8 +95,7 @@ public class matchwith1 : MonoBehaviour
 			}
 			oppontflages_guitexture[index].active = true;
 		}
-		index = count;
-		for (; index < 4; index++)
+		for (int index = count; index < 4; index++)
 		{
 			if (index >= 2)
 			{

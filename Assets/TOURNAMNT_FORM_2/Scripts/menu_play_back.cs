@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [System.Serializable]
@@ -33,10 +32,8 @@ public class menu_play_back : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Touch[] touches = Input.touches;
-			for (int i = 0; i < touches.Length; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				Touch touch = touches[i];
 				if (touch.phase == TouchPhase.Began && level_guitexture.HitTest(touch.position))
 				{
 					level_guitexture.texture = level_tex2d[1];
@@ -121,12 +118,7 @@ public class menu_play_back : MonoBehaviour
 
 	public virtual bool IsMobile()
 	{
-		bool isMobile = Application.platform == RuntimePlatform.IPhonePlayer;
-		if (!isMobile)
-		{
-			isMobile = Application.platform == RuntimePlatform.Android;
-		}
-		return isMobile;
+		return Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android;
 	}
 
 	public virtual void Main()
