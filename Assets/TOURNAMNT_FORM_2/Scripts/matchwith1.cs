@@ -38,9 +38,9 @@ public class matchwith1 : MonoBehaviour
 	
 	private int group2;
 	
-	private int group3;
+	private int semifinal;
 	
-	private int group4;
+	private int final;
 
 	public virtual void Start()
 	{
@@ -52,9 +52,9 @@ public class matchwith1 : MonoBehaviour
 		p_flage_no = PlayerPrefs.GetInt("player_tournament");
 		group1 = PlayerPrefs.GetInt("oponent__group1");
 		group2 = PlayerPrefs.GetInt("oponent__group2");
-		group3 = PlayerPrefs.GetInt("oponent__semifinal");
-		group4 = PlayerPrefs.GetInt("oponent__final");
-		Debug.Log("oponeent  = " + group1 + group2 + group3 + group4);
+		semifinal = PlayerPrefs.GetInt("oponent__semifinal");
+		final = PlayerPrefs.GetInt("oponent__final");
+		Debug.Log("oponeent  = " + group1 + group2 + semifinal + final);
 		playerflages_guitexture[0].texture = flages_texture2d[p_flage_no];
 		playerflages_guitexture[1].texture = flages_texture2d[p_flage_no];
 		playerflages_guitexture[2].texture = flages_texture2d[p_flage_no];
@@ -65,16 +65,16 @@ public class matchwith1 : MonoBehaviour
 		player_team_text[3].text = teams_name[p_flage_no];
 		oppontflages_guitexture[0].texture = flages_texture2d[group1];
 		oppontflages_guitexture[1].texture = flages_texture2d[group2];
-		oppontflages_guitexture[2].texture = flages_texture2d[group3];
-		oppontflages_guitexture[3].texture = flages_texture2d[group4];
+		oppontflages_guitexture[2].texture = flages_texture2d[semifinal];
+		oppontflages_guitexture[3].texture = flages_texture2d[final];
 		oppont_team_text[0].text = teams_name[group1];
 		oppont_team_text[1].text = teams_name[group2];
-		oppont_team_text[2].text = teams_name[group3];
-		oppont_team_text[3].text = teams_name[group4];
+		oppont_team_text[2].text = teams_name[semifinal];
+		oppont_team_text[3].text = teams_name[final];
 		winner_team_name[0] = teams_name[group1];
 		winner_team_name[1] = teams_name[group2];
-		winner_team_name[2] = teams_name[group3];
-		winner_team_name[3] = teams_name[group4];
+		winner_team_name[2] = teams_name[semifinal];
+		winner_team_name[3] = teams_name[final];
 		int count = PlayerPrefs.GetInt("status_tounament");
 		Debug.Log("status_tounament = " + count);
 		frame[count - 1].active = true;
@@ -131,14 +131,14 @@ public class matchwith1 : MonoBehaviour
 			op_flage_no = Random.Range(0, 9);
 		}
 		PlayerPrefs.SetInt("oponent__semifinal", op_flage_no);
-		group3 = op_flage_no;
+		semifinal = op_flage_no;
 		op_flage_no = Random.Range(0, 9);
-		while (p_flage_no == op_flage_no || op_flage_no == group1 || op_flage_no == group2 || op_flage_no == group3)
+		while (p_flage_no == op_flage_no || op_flage_no == group1 || op_flage_no == group2 || op_flage_no == semifinal)
 		{
 			op_flage_no = Random.Range(0, 9);
 		}
 		PlayerPrefs.SetInt("oponent__final", op_flage_no);
-		group4 = op_flage_no;
+		final = op_flage_no;
 		PlayerPrefs.SetInt("player_tournament", p_flage_no);
 	}
 
