@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, then the rules that the jobs rest on. Each test builds its level with the
+// One short test for each thing the game does, then the rules those rest on. Each test builds its level with the
 // example's own level building and drives the game's scripts with the example's input, from a fresh state.
 using System;
 using System.IO;
@@ -57,7 +57,6 @@ public class GameTests
 		return GameObject.Find(name).GetComponent<AudioSource>().isPlaying;
 	}
 
-	// Job 1
 	[Fact]
 	public void FirstRunWritesTheSettingsAndMusicFollowsThem()
 	{
@@ -89,7 +88,6 @@ public class GameTests
 		Assert.Equal(0, Count("sound: "));
 	}
 
-	// Job 2
 	[Fact]
 	public void ButtonsLightUpWhilePointedAndClick()
 	{
@@ -129,7 +127,6 @@ public class GameTests
 		Assert.Equal(1, Count("open: "));
 	}
 
-	// Job 3
 	[Fact]
 	public void MenuButtonsLoadTheirLevels()
 	{
@@ -157,7 +154,6 @@ public class GameTests
 		Assert.Equal("0", game.level);
 	}
 
-	// Job 4
 	[Fact]
 	public void ChildWindowsBlockTheMenuUntilShortlyAfterTheyClose()
 	{
@@ -183,7 +179,6 @@ public class GameTests
 		Assert.False(Shows("window"));
 	}
 
-	// Job 5
 	[Fact]
 	public void StoreLinksOpenTheStore()
 	{
@@ -197,7 +192,6 @@ public class GameTests
 		Assert.Equal(1, Count("details?id=com.example.football.adsfree"));
 	}
 
-	// Job 6
 	[Fact]
 	public void ExitLogsAndTheBackKeyQuits()
 	{
@@ -229,7 +223,6 @@ public class GameTests
 		Assert.False(Application.quit);
 	}
 
-	// Job 7
 	[Fact]
 	public void NextShowsTheNextTeam()
 	{
@@ -251,7 +244,6 @@ public class GameTests
 		Assert.Equal(9, Pref("playerteam"));
 	}
 
-	// Job 8
 	[Fact]
 	public void ASideStepsPastTheOtherSidesTeam()
 	{
@@ -295,7 +287,6 @@ public class GameTests
 		Assert.Equal("flag_Germany", Shown("selectionmenu/opponent"));
 	}
 
-	// Job 9
 	[Fact]
 	public void PlayStartsTheMatchAndBackReturns()
 	{
@@ -307,7 +298,6 @@ public class GameTests
 		Assert.Equal("1", game.level);
 	}
 
-	// Job 10
 	[Fact]
 	public void ANewTournamentDrawsFourOpponents()
 	{
@@ -345,7 +335,6 @@ public class GameTests
 		Assert.Equal(1, Pref("oponent__group1"));
 	}
 
-	// Job 11
 	[Fact]
 	public void TournamentButtonsShowOnlyDuringATournament()
 	{
@@ -356,7 +345,6 @@ public class GameTests
 		Assert.True(Shows("tournament"));
 	}
 
-	// Job 12
 	[Fact]
 	public void StageMusicPlaysAtOnceWhileMusicIsOn()
 	{
@@ -387,7 +375,6 @@ public class GameTests
 		Assert.True(Music("stage"));
 	}
 
-	// Job 13
 	[Fact]
 	public void LoadingHidesThePlayers()
 	{
@@ -396,7 +383,6 @@ public class GameTests
 		Assert.False(Shows("opponent"));
 	}
 
-	// Job 14
 	[Fact]
 	public void AdsShowOnTheirTurn()
 	{
